@@ -428,7 +428,7 @@ namespace Talnelin
                         citype == CiTypes.ciDIB)
                     {
                         int wid = 0;
-                        bmImage = CsCiLib32.f7ImageReadForce24bpp(filename, ref wid);
+                        bmImage = CsCiLib32.f7ImageReadForce24bpp(filename, out wid);
                     }
                     else if (citype == CiTypes.ciPCX || citype == CiTypes.ciTGA ||
                         citype == CiTypes.ciTIF || citype == CiTypes.ciPNG)

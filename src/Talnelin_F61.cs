@@ -7,7 +7,7 @@ namespace Talnelin
 	using System.Drawing.Imaging;
 	using Microsoft.DirectX.AudioVideoPlayback;
 
-	using Factory7;
+	using Zalmevio;
 
 	/// <summary>
 	/// ビデオプレイヤーのフォーム。
