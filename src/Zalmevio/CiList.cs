@@ -10,21 +10,35 @@ namespace Zalmevio
 	/// </summary>
 	public class CiList : IDisposable
 	{
-		public CiList() { throw new NotImplementedException(); }
-		public CiList(SlideParamStruct slparam) { throw new NotImplementedException(); }
+		private ArrayList        m_items = new ArrayList();
+		private SlideParamStruct m_sp;
+		private bool             m_changed = false;
+		private int              m_x = 4;
+		private int              m_y = 2;
+		private int              m_useAudio = 1;
+		private int              m_useVideo = 1;
+
+		public CiList()
+		{
+			m_sp.SlideGamma = 1.0;
+		}
+		public CiList(SlideParamStruct slparam)
+		{
+			m_sp = slparam;
+		}
 
 		public int LoadCmn(string fname, ProgressBar progbar) { throw new NotImplementedException(); }
 		public int LoadCmnEz(string fname) { throw new NotImplementedException(); }
 		public bool SaveCmn(string fname) { throw new NotImplementedException(); }
 
-		public int Count { get { throw new NotImplementedException(); } }
-		public CiItem Item(int index) { throw new NotImplementedException(); }
-		public void Add(CiItem ci) { throw new NotImplementedException(); }
-		public void Insert(int index, CiItem ci) { throw new NotImplementedException(); }
-		public void RemoveAt(int index) { throw new NotImplementedException(); }
-		public void Clear() { throw new NotImplementedException(); }
-		public void Dispose() { throw new NotImplementedException(); }
-		public bool Changed { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public int Count { get { return m_items.Count; } }
+		public CiItem Item(int index) { return (CiItem)m_items[index]; }
+		public void Add(CiItem ci) { m_items.Add(ci); m_changed = true; }
+		public void Insert(int index, CiItem ci) { m_items.Insert(index, ci); m_changed = true; }
+		public void RemoveAt(int index) { m_items.RemoveAt(index); m_changed = true; }
+		public void Clear() { m_items.Clear(); }
+		public void Dispose() { m_items.Clear(); }
+		public bool Changed { get { return m_changed; } set { m_changed = value; } }
 
 		public void Sort(int key, int order) { throw new NotImplementedException(); }
 		public void BuildSeqno() { throw new NotImplementedException(); }
@@ -62,19 +76,19 @@ namespace Zalmevio
 		public CiPlayList GetCiPlayList(int markmode, int plane, int left, int right) { throw new NotImplementedException(); }
 		public Size isMaxOrgSize(int left, int right, int markmode, int plane) { throw new NotImplementedException(); }
 
-		public SlideParamStruct SlideParam { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SlideMarkmode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SlideEffect { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public double SlideGamma { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Point SlideWinpos { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int SlScreenChangeUse { get { throw new NotImplementedException(); } }
-		public int SlScreenChangeWidth { get { throw new NotImplementedException(); } }
-		public int SlScreenChangeHeight { get { throw new NotImplementedException(); } }
-		public int SlScreenChangeBpp { get { throw new NotImplementedException(); } }
-		public int SlScreenChangeFreq { get { throw new NotImplementedException(); } }
-		public int UseInternalAudio { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int UseInternalVideo { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int X { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public int Y { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		public SlideParamStruct SlideParam { get { return m_sp; } set { m_sp = value; } }
+		public int SlideMarkmode { get { return m_sp.SlideMarkmode; } set { m_sp.SlideMarkmode = value; } }
+		public int SlideEffect { get { return m_sp.SlideEffect; } set { m_sp.SlideEffect = value; } }
+		public double SlideGamma { get { return m_sp.SlideGamma; } set { m_sp.SlideGamma = value; } }
+		public Point SlideWinpos { get { return m_sp.SlideWinpos; } set { m_sp.SlideWinpos = value; } }
+		public int SlScreenChangeUse { get { return m_sp.SlScreenChangeUse; } }
+		public int SlScreenChangeWidth { get { return m_sp.SlScreenChangeWidth; } }
+		public int SlScreenChangeHeight { get { return m_sp.SlScreenChangeHeight; } }
+		public int SlScreenChangeBpp { get { return m_sp.SlScreenChangeBpp; } }
+		public int SlScreenChangeFreq { get { return m_sp.SlScreenChangeFreq; } }
+		public int UseInternalAudio { get { return m_useAudio; } set { m_useAudio = value; } }
+		public int UseInternalVideo { get { return m_useVideo; } set { m_useVideo = value; } }
+		public int X { get { return m_x; } set { m_x = value; } }
+		public int Y { get { return m_y; } set { m_y = value; } }
 	}
 }

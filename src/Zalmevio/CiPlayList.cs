@@ -8,10 +8,19 @@ namespace Zalmevio
 	/// </summary>
 	public class CiPlayItem
 	{
-		public CiPlayItem(CiTypes citype, string fname, string comment) { throw new NotImplementedException(); }
-		public string OrgFilename { get { throw new NotImplementedException(); } }
-		public CiTypes CiType { get { throw new NotImplementedException(); } }
-		public string Comment { get { throw new NotImplementedException(); } }
+		private CiTypes m_citype;
+		private string  m_fname;
+		private string  m_comment;
+
+		public CiPlayItem(CiTypes citype, string fname, string comment)
+		{
+			m_citype  = citype;
+			m_fname   = fname;
+			m_comment = comment;
+		}
+		public string OrgFilename { get { return m_fname; } }
+		public CiTypes CiType { get { return m_citype; } }
+		public string Comment { get { return m_comment; } }
 	}
 
 	/// <summary>
@@ -19,12 +28,14 @@ namespace Zalmevio
 	/// </summary>
 	public class CiPlayList
 	{
-		public void Add(CiPlayItem item) { throw new NotImplementedException(); }
-		public void Insert(int index, CiPlayList list) { throw new NotImplementedException(); }
-		public void RemoveAt(int index) { throw new NotImplementedException(); }
-		public void Clear() { throw new NotImplementedException(); }
-		public int Count { get { throw new NotImplementedException(); } }
-		public CiPlayItem Item(int index) { throw new NotImplementedException(); }
+		private ArrayList m_items = new ArrayList();
+
+		public void Add(CiPlayItem item) { m_items.Add(item); }
+		public void Insert(int index, CiPlayList list) { m_items.InsertRange(index, list.m_items); }
+		public void RemoveAt(int index) { m_items.RemoveAt(index); }
+		public void Clear() { m_items.Clear(); }
+		public int Count { get { return m_items.Count; } }
+		public CiPlayItem Item(int index) { return (CiPlayItem)m_items[index]; }
 		public int CountImageItem() { throw new NotImplementedException(); }
 		public int CountAudioItem() { throw new NotImplementedException(); }
 		public int CountVideoItem() { throw new NotImplementedException(); }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 
 namespace Zalmevio
 {
@@ -8,9 +9,49 @@ namespace Zalmevio
 	/// </summary>
 	public class CsCiLib32
 	{
-		public static Bitmap f7JpgRead(string fname) { throw new NotImplementedException(); }
-		public static Bitmap f7ImageRead(string fname) { throw new NotImplementedException(); }
-		public static Bitmap f7ImageReadForce24bpp(string fname, out int bpp) { throw new NotImplementedException(); }
+		/// <summary>
+		/// JPEG ファイルを読む (読めなければ null)
+		/// </summary>
+		public static Bitmap f7JpgRead(string fname)
+		{
+			return f7ImageRead(fname);
+		}
+		/// <summary>
+		/// System.Drawing が読める画像ファイル (BMP, JPEG, PNG, GIF, TIFF) を読む (読めなければ null)
+		/// </summary>
+		public static Bitmap f7ImageRead(string fname)
+		{
+			try
+			{
+				using (Image img = Image.FromFile(fname))
+				{
+					return new Bitmap(img);
+				}
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+		/// <summary>
+		/// 画像ファイルを 24bpp で読む. bpp には元のビット深度 (読めなければ null, 0)
+		/// </summary>
+		public static Bitmap f7ImageReadForce24bpp(string fname, out int bpp)
+		{
+			bpp = 0;
+			try
+			{
+				using (Image img = Image.FromFile(fname))
+				{
+					bpp = Image.GetPixelFormatSize(img.PixelFormat);
+					return To24bpp(img);
+				}
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
 		public static Bitmap f7RgbRead(string fname, int type) { throw new NotImplementedException(); }
 		public static void f7ImageGamma24(ref Bitmap bm, double gamma) { throw new NotImplementedException(); }
 		public static Bitmap f7ImageTone24(Bitmap bm, double level) { throw new NotImplementedException(); }
@@ -24,5 +65,15 @@ namespace Zalmevio
 		public static int GetID3TAG(string fname, out ID3TagStruct tag) { throw new NotImplementedException(); }
 		public static bool SetID3TAG(string fname, ID3TagStruct tag) { throw new NotImplementedException(); }
 		public static bool CsHtmlHelp(string chmPath) { throw new NotImplementedException(); }
+
+		private static Bitmap To24bpp(Image img)
+		{
+			Bitmap bm = new Bitmap(img.Width, img.Height, PixelFormat.Format24bppRgb);
+			using (Graphics g = Graphics.FromImage(bm))
+			{
+				g.DrawImage(img, 0, 0, img.Width, img.Height);
+			}
+			return bm;
+		}
 	}
 }
