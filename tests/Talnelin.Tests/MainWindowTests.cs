@@ -1,0 +1,49 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using Zalmevio;
+
+namespace Talnelin.Tests
+{
+	public class MainWindowTests
+	{
+		internal static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		/// <summary>
+		/// Opens the main window as Main does. The test host's own command line would be taken
+		/// for a catalog to open, so that deferred open is dropped.
+		/// </summary>
+		internal static Talnelin_F01 OpenMain()
+		{
+			Talnelin_F01 frm = new Talnelin_F01();
+			frm.Show();
+			frm.GetType().GetField("m_cmnfile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, "");
+			Application.DoEvents();
+			return frm;
+		}
+
+		[Fact]
+		public void MainWindowOpensWithItsBoardFillingThePanelArea()
+		{
+			using (Talnelin_F01 frm = OpenMain())
+			{
+				CPanelBoard board = Field<CPanelBoard>(frm, "m_cpboard");
+				int bars = Field<Control>(frm, "toolBar1").Height + Field<Control>(frm, "statusBar1").Height;
+				int x, y;
+				CPanelBoard.CalcPanelUnits(new Size(frm.ClientSize.Width, frm.ClientSize.Height - bars), out x, out y);
+				Assert.True(frm.Visible);
+				Assert.Same(frm, board.Parent);
+				Assert.True(board.Visible);
+				Assert.Equal(new Size(board.X, board.Y), new Size(x, y));
+				Assert.Equal(CPanelBoard.CalcPanelSize(x, y), board.Size);
+				Assert.Equal(new Size(board.Width, board.Height + bars), frm.ClientSize);
+				Assert.NotNull(frm.Menu);
+				frm.Close();
+			}
+		}
+	}
+}
