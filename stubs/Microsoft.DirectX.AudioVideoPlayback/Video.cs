@@ -1,5 +1,7 @@
-// Stand-in for Managed DirectX (Microsoft.DirectX.AudioVideoPlayback), a renderer and sound
-// device layer that no package registry serves. It renders nothing and plays no sound.
+// Stand-in for Managed DirectX (Microsoft.DirectX.AudioVideoPlayback.Video), the DirectShow
+// renderer that no package registry serves. It renders nothing into its Owner and plays no
+// sound; the play/pause/stop state and the position are those of its sound track (see Audio.cs).
+// Nothing is decoded, so every video reports the size 320×240.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -13,27 +15,119 @@ namespace Microsoft.DirectX.AudioVideoPlayback
 		Running = 2
 	}
 
-	public class Audio : IDisposable
-	{
-		public Audio(string fileName, bool autoRun) { throw new NotImplementedException(); }
-		public int Volume { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public void Dispose() { }
-	}
-
+	/// <summary>
+	/// 映像の再生 (代替)。
+	/// </summary>
 	public class Video : IDisposable
 	{
-		public Video(string fileName, bool autoRun) { throw new NotImplementedException(); }
-		public Audio Audio { get { throw new NotImplementedException(); } }
-		public Control Owner { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public Size DefaultSize { get { throw new NotImplementedException(); } }
-		public double CurrentPosition { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-		public double Duration { get { throw new NotImplementedException(); } }
-		public StateFlags State { get { throw new NotImplementedException(); } }
-		public bool Playing { get { throw new NotImplementedException(); } }
-		public bool Paused { get { throw new NotImplementedException(); } }
-		public void Play() { throw new NotImplementedException(); }
-		public void Pause() { throw new NotImplementedException(); }
-		public void Stop() { throw new NotImplementedException(); }
-		public void Dispose() { }
+		private Audio m_audio;
+		private Control m_owner;
+
+		/// <summary>
+		/// ファイルを開く。autoRun なら再生を始める。
+		/// </summary>
+		public Video(string fileName, bool autoRun)
+		{
+			this.m_audio = new Audio(fileName, autoRun);
+		}
+
+		/// <summary>
+		/// 音声トラック。
+		/// </summary>
+		public Audio Audio
+		{
+			get
+			{
+				return this.m_audio;
+			}
+		}
+
+		/// <summary>
+		/// 描画先のコントロール。
+		/// </summary>
+		public Control Owner
+		{
+			get
+			{
+				return this.m_owner;
+			}
+			set
+			{
+				this.m_owner = value;
+			}
+		}
+
+		public Size DefaultSize
+		{
+			get
+			{
+				return new Size(320, 240);
+			}
+		}
+
+		public double CurrentPosition
+		{
+			get
+			{
+				return this.m_audio.CurrentPosition;
+			}
+			set
+			{
+				this.m_audio.CurrentPosition = value;
+			}
+		}
+
+		public double Duration
+		{
+			get
+			{
+				return this.m_audio.Duration;
+			}
+		}
+
+		public StateFlags State
+		{
+			get
+			{
+				return this.m_audio.State;
+			}
+		}
+
+		public bool Playing
+		{
+			get
+			{
+				return this.m_audio.Playing;
+			}
+		}
+
+		public bool Paused
+		{
+			get
+			{
+				return this.m_audio.Paused;
+			}
+		}
+
+		public void Play()
+		{
+			this.m_audio.Play();
+		}
+
+		public void Pause()
+		{
+			this.m_audio.Pause();
+		}
+
+		public void Stop()
+		{
+			this.m_audio.Stop();
+		}
+
+		public void Dispose()
+		{
+			this.m_audio.Dispose();
+			this.m_owner = null;
+		}
 	}
 }
