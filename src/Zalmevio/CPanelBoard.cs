@@ -466,10 +466,6 @@ namespace Zalmevio
 				switch (keyData & Keys.KeyCode)
 				{
 					case Keys.Return:
-					case Keys.Left:
-					case Keys.Right:
-					case Keys.Up:
-					case Keys.Down:
 					case Keys.PageUp:
 					case Keys.PageDown:
 						return true;
@@ -540,13 +536,6 @@ namespace Zalmevio
 					break;
 				case Keys.PageDown:
 					if (e.Control) ToPage(m_maxPage); else NextPage();
-					break;
-				case Keys.Left:
-				case Keys.Right:
-				case Keys.Up:
-				case Keys.Down:
-					int step = e.KeyCode == Keys.Left ? -1 : e.KeyCode == Keys.Right ? 1 : e.KeyCode == Keys.Up ? -m_x : m_x;
-					CItemShow(Math.Min(Math.Max(Math.Max(m_left, 0) + step, 0), ItemCount - 1));
 					break;
 			}
 		}
