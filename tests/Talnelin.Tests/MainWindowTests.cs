@@ -4,6 +4,10 @@ using System.Windows.Forms;
 using Xunit;
 using Zalmevio;
 
+// Windows Forms under Mono keeps one message loop, clipboard and drag state per process: the test
+// classes open forms, so they run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Talnelin.Tests
 {
 	public class MainWindowTests
