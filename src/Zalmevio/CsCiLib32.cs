@@ -178,13 +178,8 @@ namespace Zalmevio
 			// System.Drawing) is blended in its own format; src is read as 24bpp.
 			int dn = (Image.GetPixelFormatSize(dst.PixelFormat) == 32) ? 4 : 3;
 			PixelFormat dpf = (dn == 4) ? dst.PixelFormat : PixelFormat.Format24bppRgb;
-			Bitmap s24 = (src.PixelFormat == PixelFormat.Format24bppRgb) ? src : To24bpp(src);
 			int sstride;
-			byte[] spx = readBits(s24, out sstride);
-			if (s24 != src)
-			{
-				s24.Dispose();
-			}
+			byte[] spx = readBits(src, out sstride);
 			// The whole bitmap is locked: libgdiplus writes a locked sub-rectangle back to the
 			// wrong place.
 			BitmapData bd = dst.LockBits(new Rectangle(Point.Empty, dst.Size), ImageLockMode.ReadWrite, dpf);
@@ -217,15 +212,10 @@ namespace Zalmevio
 		/// </summary>
 		public static Bitmap f7ImageZoom24(Bitmap bm, Size size)
 		{
-			Bitmap s24 = (bm.PixelFormat == PixelFormat.Format24bppRgb) ? bm : To24bpp(bm);
 			int sstride;
-			byte[] spx = readBits(s24, out sstride);
-			int sw = s24.Width;
-			int sh = s24.Height;
-			if (s24 != bm)
-			{
-				s24.Dispose();
-			}
+			byte[] spx = readBits(bm, out sstride);
+			int sw = bm.Width;
+			int sh = bm.Height;
 			int dw = size.Width;
 			int dh = size.Height;
 			Bitmap dst = new Bitmap(dw, dh, PixelFormat.Format24bppRgb);
