@@ -263,6 +263,8 @@ namespace Talnelin
 			m_slmark_menu[2] = mnu_slmark_without;
 			m_sorder_menu[0] = mnu_sortorder1;
 			m_sorder_menu[1] = mnu_sortorder2;
+			// Mono raises no OnMenuStart for a MainMenu, so each top-level item's Popup runs it.
+			foreach (MenuItem mi in mainMenu1.MenuItems) mi.Popup += delegate { OnMenuStart(EventArgs.Empty); };
 
 			// ツールバーボタンの初期化
 			change_view_toolbarButton();

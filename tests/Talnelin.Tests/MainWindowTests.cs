@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -48,6 +50,27 @@ namespace Talnelin.Tests
 				Assert.NotNull(frm.Menu);
 				frm.Close();
 			}
+		}
+
+		[Fact]
+		public void OpeningTheMainMenuGraysItemsWithNoCatalogAndListsTheRecentCatalogs()
+		{
+			string ini = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
+			CsWin32.CsWriteProfile("OpenHistory", "0", "/tmp/b.cmn", ini);
+			CsWin32.CsWriteProfile("OpenHistory", "1", "/tmp/a.cmn", ini);
+			using (Talnelin_F01 frm = OpenMain())
+			{
+				frm.GetType().GetField("m_profile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, ini);
+				MethodInfo popup = typeof(MenuItem).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance);
+				popup.Invoke(frm.Menu.MenuItems[0], new object[] { EventArgs.Empty });
+				popup.Invoke(frm.Menu.MenuItems[1], new object[] { EventArgs.Empty });
+				MenuItem[] recent = Field<MenuItem[]>(frm, "m_openhist_menu");
+				Assert.Equal(new[] { "&0 /tmp/b.cmn", "&1 /tmp/a.cmn" }, new[] { recent[0].Text, recent[1].Text });
+				Assert.Equal(2, Array.FindAll(recent, m => m.Visible).Length);
+				Assert.False(Field<MenuItem>(frm, "mnu_del").Enabled);
+				frm.Close();
+			}
+			File.Delete(ini);
 		}
 	}
 }
