@@ -30,8 +30,11 @@ namespace Talnelin
             // Windows フォーム デザイナ サポートに必要です。
             //
             InitializeComponent();
-            m_image = image;
+            // Mono's PictureBox paints no 24bpp image, so the form shows and owns a 32bpp copy.
+            m_image = new Bitmap(image); image.Dispose();
             m_bctrl = bctrl;
+            // Under Mono a window manager maximizes the form after Load, so each resize lays out again.
+            this.Resize += new System.EventHandler(this.Talnelin_F51_Load);
         }
 
         /// <summary>

@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 using Zalmevio;
@@ -201,6 +203,35 @@ namespace Talnelin.Tests
 				Registry.CurrentUser.DeleteSubKeyTree(@"Software\Classes\" + ext, false);
 				Registry.CurrentUser.DeleteSubKeyTree(@"Software\Classes\" + prog, false);
 			}
+		}
+
+		/// <summary>The colour on the screen at the centre of a control, once the window has painted.</summary>
+		internal static Color ScreenColourAt(Control c)
+		{
+			for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(20); }
+			using (Bitmap shot = new Bitmap(1, 1))
+			{
+				using (Graphics g = Graphics.FromImage(shot))
+					g.CopyFromScreen(c.PointToScreen(new Point(c.ClientSize.Width / 2, c.ClientSize.Height / 2)), Point.Empty, new Size(1, 1));
+				return shot.GetPixel(0, 0);
+			}
+		}
+
+		[Fact]
+		public void ViewerShowsA24bppJpegInItsColours()
+		{
+			string f = temp(".jpg");
+			using (Bitmap bm = solid(120, 80, Color.Yellow)) bm.Save(f, ImageFormat.Jpeg);
+			Image img = CsCiLib32.f7JpgRead(f);
+			Assert.Equal(PixelFormat.Format24bppRgb, img.PixelFormat);
+			using (Talnelin_F51 frm = new Talnelin_F51(img, false))
+			{
+				frm.Show();
+				Color c = ScreenColourAt(frm.Controls[0]);
+				Assert.True(c.R > 200 && c.G > 200 && c.B < 60, c.ToString());
+				frm.Close();
+			}
+			File.Delete(f);
 		}
 
 		[Fact]
