@@ -13,11 +13,9 @@ namespace Talnelin
 		{
 			Point ptNow = slidePoint(bm);
 			Rectangle rcNow = new Rectangle(ptNow, bm.Size);
-			Graphics g = CreateGraphics();
-			g.DrawImage(bm, ptNow.X, ptNow.Y, bm.Width, bm.Height);
-			g.Dispose();
 			// Without SlideClear the rest is still cleared when the previous picture reaches
-			// outside the new one, so no part of it stays on screen.
+			// outside the new one, so no part of it stays on screen. The clear comes first:
+			// Mono invalidates the region's whole bounds, which would erase the new picture.
 			if (m_slParam.SlideClear == 1 ||
 				(m_bmPrev != null && !rcNow.Contains(new Rectangle(m_ptPrev, m_bmPrev.Size))))
 			{
@@ -27,6 +25,9 @@ namespace Talnelin
 				Update();
 				rg.Dispose();
 			}
+			Graphics g = CreateGraphics();
+			g.DrawImage(bm, ptNow.X, ptNow.Y, bm.Width, bm.Height);
+			g.Dispose();
 			keepPrev(bm, ptNow);
 		}
 

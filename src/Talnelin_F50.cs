@@ -290,14 +290,15 @@ namespace Talnelin
                 g.DrawImage(m_bmPrev, m_ptPrev.X, m_ptPrev.Y, m_bmPrev.Width, m_bmPrev.Height);
                 CsWin32.CsSleep(m_overwrapsleep);
             }
-            g.DrawImage(bm, cx, cy, bm.Width, bm.Height);
-            g.Dispose();
             // Repaint everything except the new picture's rectangle, so parts of the old picture
             // outside it are cleared without flicker over the new one.
             System.Drawing.Region rg2 = new Region(new Rectangle(Point.Empty, ClientSize));
             rg2.Exclude(rcNow);
             Invalidate(rg2);
             Update();
+            // Mono invalidates the region's whole bounds, so the new picture is drawn after.
+            g.DrawImage(bm, cx, cy, bm.Width, bm.Height);
+            g.Dispose();
             if (m_bmPrev != null)
             {
                 m_bmPrev.Dispose();

@@ -235,6 +235,29 @@ namespace Talnelin.Tests
 		}
 
 		[Fact]
+		public void SlidesWithNoEffectAndWithOverlapStayOnTheScreen()
+		{
+			string a = temp(".bmp"), b = temp(".bmp");
+			using (Bitmap bm = solid(40, 20, Color.Red)) bm.Save(a, ImageFormat.Bmp);
+			using (Bitmap bm = solid(60, 30, Color.Blue)) bm.Save(b, ImageFormat.Bmp);
+			CiPlayList list = new CiPlayList();
+			foreach (string f in new[] { a, b }) list.Add(new CiPlayItem(CiTypes.ciBmp, f, ""));
+			SlideParamStruct sp = new SlideParamStruct { SlideAuto = 1, SlideCenter = 1, SlideClear = 1, SlideEffect = 1, SlideHoldmsec = 60000, SlideGamma = 1.0, SlideWinsize = new Size(200, 100) };
+			using (Talnelin_F50 frm = new Talnelin_F50(sp, list))
+			{
+				frm.F50Closed += s => { };
+				frm.Show();
+				// The first slide is always drawn with no effect, the next with the overlap.
+				Assert.Equal(Color.Red.ToArgb(), ScreenColourAt(frm).ToArgb());
+				typeof(Talnelin_F50).GetMethod("timer_next_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty });
+				Assert.Equal(Color.Blue.ToArgb(), ScreenColourAt(frm).ToArgb());
+				frm.Close();
+			}
+			File.Delete(a);
+			File.Delete(b);
+		}
+
+		[Fact]
 		public void SlideShowKeepsTheShownPictureAfterEachEffect()
 		{
 			string a = temp(".bmp"), b = temp(".bmp");
