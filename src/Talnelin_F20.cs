@@ -96,6 +96,8 @@ namespace Talnelin
 			txt_slscheight.KeyPress += new KeyPressEventHandler(txt_KeyPress_check);
 			txt_slscbpp.KeyPress += new KeyPressEventHandler(txt_KeyPress_check);
 			txt_slscfreq.KeyPress += new KeyPressEventHandler(txt_KeyPress_check);
+			// Mono centres a dialog over its parent without keeping it inside the screen's working area
+			this.Shown += delegate { Rectangle wa = Screen.FromControl(this).WorkingArea; this.Location = new Point(Math.Max(wa.Left, Math.Min(this.Left, wa.Right - this.Width)), Math.Max(wa.Top, Math.Min(this.Top, wa.Bottom - this.Height))); };
 
 			trackbar_gamma.ValueChanged += new EventHandler(trackbar_gamma_ValueChanged);
 		}

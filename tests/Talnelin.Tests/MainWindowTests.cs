@@ -72,5 +72,27 @@ namespace Talnelin.Tests
 			}
 			File.Delete(ini);
 		}
+
+		[Fact]
+		public void SettingsDialogOpensWithinTheScreenOverTheMainWindowAtItsDefaultSize()
+		{
+			using (Talnelin_F01 frm = OpenMain())
+			{
+				Rectangle dlg = Rectangle.Empty;
+				EventHandler h = null;
+				h = delegate
+				{
+					foreach (Form f in Application.OpenForms)
+						if (f is Talnelin_F20 && f.Visible) { Application.Idle -= h; dlg = f.Bounds; f.Close(); return; }
+				};
+				Application.Idle += h;
+				Field<MenuItem>(frm, "mnu_config").PerformClick();
+				Application.Idle -= h;
+				Rectangle wa = Screen.FromControl(frm).WorkingArea;
+				Assert.False(dlg.IsEmpty);
+				Assert.InRange(dlg.Top, wa.Top, wa.Bottom - dlg.Height);
+				frm.Close();
+			}
+		}
 	}
 }
