@@ -3832,9 +3832,9 @@ namespace Talnelin
                 {
                     m_cpboard.GetIndexCurPageTopEnd(out itpPage, out ibmPage);
                     // For -2, the item lands just after the current page's last item. It is
-                    // appended when that would be at or past the end.
-                    epos = Math.Min(m_cilist.Count - 1, ibmPage + 1);
-                    if (epos < m_cilist.Count - 1)
+                    // appended when that would be past the end.
+                    epos = Math.Min(m_cilist.Count, ibmPage + 1);
+                    if (epos < m_cilist.Count)
                     {
                         m_cilist.Insert(epos, cis[0]);
                     }
@@ -4479,8 +4479,8 @@ namespace Talnelin
 
 			// 再帰参照検索用
 			ArrayList alpaths = new ArrayList();
-			// The current catalog's path is the only entry in this list, so a nested catalog entry
-			// pointing back to it is dropped instead of expanded.
+			// The current catalog's path and each catalog already expanded are listed here, so a
+			// nested catalog entry pointing back to one of them is dropped instead of expanded.
 			if (m_cmnfile != "")
 			{
 				alpaths.Add(m_cmnfile);
@@ -4507,6 +4507,8 @@ namespace Talnelin
 						cipl.Insert(idx, tmplist);
 						tmplist.Clear();
 					}
+					citmp.Dispose();
+					alpaths.Add(fname);
 				}
 			}
 
