@@ -206,6 +206,11 @@ namespace Talnelin
             // The first picture is always drawn without a transition. Effects apply from the
             // second picture on.
             System.Drawing.Bitmap bm = this.nextBitmap();
+            if (bm == null)
+            {
+                Close();
+                return;
+            }
             this.drawBitmap(bm);
             bm.Dispose();
             if (m_slParam.SlideAuto == 1)
@@ -296,6 +301,7 @@ namespace Talnelin
             rg2.Exclude(rcNow);
             Invalidate(rg2);
             Update();
+            rg2.Dispose();
             // Mono invalidates the region's whole bounds, so the new picture is drawn after.
             g.DrawImage(bm, cx, cy, bm.Width, bm.Height);
             g.Dispose();
@@ -374,6 +380,7 @@ namespace Talnelin
             rg2.Exclude(new Rectangle(ptNow, bm.Size));
             Invalidate(rg2);
             Update();
+            rg2.Dispose();
             g = CreateGraphics();
             // The new picture is then refined through 128 down to 4 before the sharp image is
             // drawn.
@@ -402,12 +409,13 @@ namespace Talnelin
             string filename;
             CiTypes citype;
             System.Drawing.Image bmImage = null;
+            int tried = 0;
             // Entries of unhandled types, and files that fail to read, are skipped by advancing
             // m_index.
             while(true)
             {
 				// Reaching the end returns null unless looping, in which case the index wraps to
-				// 0.
+				// 0. Null is also returned once every entry has been tried.
 				if (m_index >= m_playList.Count)
 					{
 						if (m_slParam.SlideLoop == 0)
@@ -418,6 +426,10 @@ namespace Talnelin
 						{
 							m_index = 0;
 						}
+					}
+					if (tried++ == m_playList.Count)
+					{
+						return null;
 					}
 					filename = m_playList.Item(m_index).OrgFilename;
                     citype = m_playList.Item(m_index).CiType;

@@ -126,11 +126,11 @@ namespace Talnelin
         protected override void OnClosed(System.EventArgs e)
         {
             base.OnClosed(e);
+            pic_image.Image = null;
             if (m_image != null)
             {
                 m_image.Dispose();
             }
-            pic_image.Image = null;
             GC.Collect();
         }
 
