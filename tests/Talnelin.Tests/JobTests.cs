@@ -249,6 +249,37 @@ namespace Talnelin.Tests
 		}
 
 		[Fact]
+		public void SlideShowExpandsACatalogListingItselfOnceAndEndsWhenNoPictureCanBeRead()
+		{
+			string cat = Path.Combine(m_dir, "self.cmn");
+			File.WriteAllText(cat, "");
+			CiList self = new CiList();
+			self.Add(new CiItem(Picture("q.png", 40, 30)));
+			self.Add(new CiItem(cat));
+			self.SaveCmn(cat);
+			AddPictures(1);
+			Call("ci_Add", new object[] { new[] { cat } });
+			Call("ci_Play");
+			Talnelin_F50 show = null;
+			foreach (Form f in OpenForms()) if (f is Talnelin_F50) show = (Talnelin_F50)f;
+			Assert.Equal(2, ((CiPlayList)Get(show, "m_playList")).Count);
+			show.Close();
+			// Looping over pictures whose files are gone: the show closes instead of searching on.
+			File.Delete(Path.Combine(m_dir, "a.png"));
+			File.Delete(Path.Combine(m_dir, "q.png"));
+			SlideParamStruct sp = List.SlideParam;
+			sp.SlideAuto = 1;
+			sp.SlideLoop = 1;
+			List.SlideParam = sp;
+			Call("ci_Play");
+			foreach (Form f in OpenForms()) if (f is Talnelin_F50) show = (Talnelin_F50)f;
+			DateTime until = DateTime.Now.AddSeconds(4);
+			while (show.Visible && DateTime.Now < until) Application.DoEvents();
+			Assert.False(show.Visible);
+			Assert.True(m_f01.Visible);
+		}
+
+		[Fact]
 		public void SoundsGoToAnExternalPlayListWhenTheInternalPlayerIsOff()
 		{
 			string mp3 = Path.Combine(m_dir, "s.mp3");
