@@ -1418,17 +1418,17 @@ namespace Talnelin
             // resize処理
             int idxLeft = -1;
             int idxRight = -1;
-            int nsQuadX, nsQuadY;
+            int cols, rows;
             Size szClient = new Size(ClientSize.Width, ClientSize.Height);
             // Only the area between the tool bar and the status bar holds panels.
             szClient.Height -= statusBar1.Height + toolBar1.Height;
-            CPanelBoard.CalcPanelUnits(szClient, out nsQuadX, out nsQuadY);
+            CPanelBoard.CalcPanelUnits(szClient, out cols, out rows);
             if (m_cpboard != null)
             {
                 // If the new size still fits the same grid, the window snaps back to the board's
                 // exact size instead of rebuilding it. Setting ClientSize re-enters OnResize,
                 // which then takes this branch and returns.
-                if (nsQuadX == m_cpboard.X && nsQuadY == m_cpboard.Y)
+                if (cols == m_cpboard.X && rows == m_cpboard.Y)
                 {
                     this.ClientSize = new Size(
                         m_cpboard.Width,
@@ -1444,9 +1444,9 @@ namespace Talnelin
             }
             // The grid is never smaller than 3 columns by 1 row, however small the window is
             // dragged.
-            nsQuadX = Math.Max(3, nsQuadX);
-            nsQuadY = Math.Max(1, nsQuadY);
-            m_cpboard = new CPanelBoard(nsQuadY, nsQuadX);
+            cols = Math.Max(3, cols);
+            rows = Math.Max(1, rows);
+            m_cpboard = new CPanelBoard(rows, cols);
             m_cpboard.Parent = this;
             m_cpboard.Location = new Point(0, toolBar1.Height);
 
@@ -1649,11 +1649,11 @@ namespace Talnelin
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            switch ((int)e.KeyData)
+            switch (e.KeyData)
             {
                 // Alt+Enter has no menu shortcut of its own, because only the text shows it, so it
                 // is routed here. KeyPreview lets the form see the key first.
-                case (int)(Keys.Alt | Keys.Return): // 項目内容の編集
+                case Keys.Alt | Keys.Return: // 項目内容の編集
                     mnu_editItem.PerformClick();
                     break;
             }
@@ -1875,8 +1875,8 @@ namespace Talnelin
             MenuItem      mitem  = (MenuItem)button.Tag;
             // The key state is sampled at click time, because a tool bar click carries no modifier
             // keys.
-            bool practrl = CsWin32.CsGetAsyncKeyState(Keys.ControlKey); // CTRLキー押下操作
-            bool pracsft = CsWin32.CsGetAsyncKeyState(Keys.ShiftKey);   // SHIFTキー押下操作
+            bool ctrlPressed = CsWin32.CsGetAsyncKeyState(Keys.ControlKey); // CTRLキー押下操作
+            bool shiftPressed = CsWin32.CsGetAsyncKeyState(Keys.ShiftKey);   // SHIFTキー押下操作
 
             // sort frag 
             if (button == toolBarButton_order)
@@ -1899,7 +1899,7 @@ namespace Talnelin
             // 疑似ホットキー処理
             if (mitem == mnu_pagePrev)
             {
-                if (practrl)
+                if (ctrlPressed)
                 {
                     mnu_pageTop.PerformClick();
                     return;
@@ -1907,7 +1907,7 @@ namespace Talnelin
             }
             if (mitem == mnu_pageNext)
             {
-                if (practrl)
+                if (ctrlPressed)
                 {
                     mnu_pageEnd.PerformClick();
                     return;
@@ -1915,7 +1915,7 @@ namespace Talnelin
             }
             if (mitem == mnu_view)
             {
-                if (pracsft)
+                if (shiftPressed)
                 {
                     mnu_viewExt.PerformClick();
                     return;
@@ -4044,7 +4044,7 @@ namespace Talnelin
 				m_cilist = new CiList(m_slParamDefault);
 				m_cpboard.AttachCItemList(m_cilist, 0, -1);
 			}
-			int anonfd = m_cilist.Count;
+			int countBefore = m_cilist.Count;
 			for (int i = 0; i < cis.Length; i++)
 			{
 				if ( !m_cilist.isExist(cis[i].orgFilename) )
@@ -4052,7 +4052,7 @@ namespace Talnelin
 					m_cilist.Add(cis[i]);
 				}
 			}
-			if (m_cilist.Count > anonfd)
+			if (m_cilist.Count > countBefore)
 			{
                 m_cpboard.CalcMaxPage();
                 m_cpboard.ToPage(m_cpboard.MaxPage);
@@ -4094,14 +4094,14 @@ namespace Talnelin
 				idx_top[1]    = 0;
 				idx_end[1]    = loc_end;
 			}
-            int sendpen = (loc_top <= loc_end) ? 1 : 2;
+            int segments = (loc_top <= loc_end) ? 1 : 2;
 
             Talnelin_F10 frm = new Talnelin_F10(this.Location);
 			frm.ProgbarMaxval = ix_sz;
 			frm.ProgbarCurval = 0;
 			frm.Show();
 
-			for (int k = 0; k < sendpen; k++)
+			for (int k = 0; k < segments; k++)
 			{
 				for (int i = idx_top[k]; i <= idx_end[k]; i++)
 				{
@@ -4174,12 +4174,12 @@ namespace Talnelin
 			bool chgsaved = m_cilist.Changed;
 
 			string orgName = "";	// オリジナルファイル名
-			CiTypes _ctype = 0;
+			CiTypes ctype = CiTypes.UNKNOWN;
 			string cmnt = "";
 			// 値の取得
-			m_cilist.GetEdit(index, out orgName, out _ctype, out cmnt);
+			m_cilist.GetEdit(index, out orgName, out ctype, out cmnt);
 
-			Talnelin_F03 frm = new Talnelin_F03(orgName, _ctype, cmnt);
+			Talnelin_F03 frm = new Talnelin_F03(orgName, ctype, cmnt);
 			DialogResult rc = frm.ShowDialog(this);
 			if (rc == DialogResult.OK)
 			{
@@ -4194,10 +4194,10 @@ namespace Talnelin
 			}
 			// When the dialog is not OK, Result chooses a follow-up action: 1 replaces the
 			// thumbnail, 2 rewrites paths in bulk, 3 edits ID3 tags. Anything else does nothing.
-			int rctlgid = frm.Result;
+			int action = frm.Result;
 			frm.Dispose();
 
-			if (rctlgid == 1)
+			if (action == 1)
 			{
 				// サムネイルの置き換え
 				string thmName = ci_ThumbXSelect();
@@ -4215,7 +4215,7 @@ namespace Talnelin
 					return true;
 				}
 			}
-			else if (rctlgid == 2)
+			else if (action == 2)
 			{
 				// オリジナルファイルパスの一括置き換え
 				Talnelin_F06 frmpath = new Talnelin_F06(index, m_cpboard.SelectedRightIndex, Path.GetDirectoryName(orgName));
@@ -4244,7 +4244,7 @@ namespace Talnelin
 				}
 				return true;
 			}
-			else if (rctlgid == 3)
+			else if (action == 3)
 			{
 				// ID3情報編集
 				ID3TagStruct id3;
@@ -4512,14 +4512,14 @@ namespace Talnelin
 				}
 			}
 
-            int nsPicilst = cipl.CountImageItem();
-            int nsAudlst = cipl.CountAudioItem();
-            int nsVidlst = cipl.CountVideoItem();
+            int imageCount = cipl.CountImageItem();
+            int audioCount = cipl.CountAudioItem();
+            int videoCount = cipl.CountVideoItem();
 
 			string fnm;
 
 			// AudioPlayer対応形式ファイルの処理
-			if (nsAudlst > 0)
+			if (audioCount > 0)
 			{
 				if (m_F60_use == 0)
 				{
@@ -4550,7 +4550,7 @@ namespace Talnelin
 				else
 				{
 					// リストを生成
-					CiPlayList _icipl = cipl.GenerateInternalPlayList(1);
+					CiPlayList playList = cipl.GenerateInternalPlayList(1);
 					try
 					{
 						// 直近のデータに基づく
@@ -4558,7 +4558,7 @@ namespace Talnelin
 						int locx = CsWin32.CsGetProfile("InternalAudioPlayer", "LocationX", 0, m_profile);
 						int locy = CsWin32.CsGetProfile("InternalAudioPlayer", "LocationY", 0, m_profile);
 						// 内部AudioPlayerプレイヤーの起動
-						Talnelin_F60 frmVp = new Talnelin_F60(_icipl);
+						Talnelin_F60 frmVp = new Talnelin_F60(playList);
 						frmVp.F60Closed += new Talnelin_F60.F60ClosedEventHandler(frm_F60Closed);
 						frmVp.Location = new Point(locx, locy);
 						frmVp.Loop = m_cilist.SlideParam.SlideLoop;
@@ -4579,7 +4579,7 @@ namespace Talnelin
 				}
 			}
 			// VideoPlayer対応形式ファイルの処理
-            if (nsVidlst > 0 && nsPicilst == 0 && nsAudlst == 0)
+            if (videoCount > 0 && imageCount == 0 && audioCount == 0)
 			{
 				if (m_F61_use == 0)
 				{
@@ -4608,7 +4608,7 @@ namespace Talnelin
 				else
 				{
 					// リストを生成
-					CiPlayList _icipl = cipl.GenerateInternalPlayList(2);
+					CiPlayList playList = cipl.GenerateInternalPlayList(2);
 					try
 					{
 						// 直近のデータに基づく
@@ -4618,7 +4618,7 @@ namespace Talnelin
 						int sizex = CsWin32.CsGetProfile("InternalVideoPlayer", "SizeX", 640, m_profile);
 						int sizey = CsWin32.CsGetProfile("InternalVideoPlayer", "SizeY", 480, m_profile);
 						// 内部VideoPlayerプレイヤーの起動
-						Talnelin_F61 frmVp = new Talnelin_F61(_icipl);
+						Talnelin_F61 frmVp = new Talnelin_F61(playList);
 						frmVp.F61Closed += new Talnelin_F61.F61ClosedEventHandler(frm_F61Closed);
 						frmVp.Location = new Point(locx, locy);
 						frmVp.Size = new Size(sizex, sizey);
@@ -4640,19 +4640,18 @@ namespace Talnelin
 				}
 			}
 			// スライド対応可能なデータのスライド表示
-			if (nsPicilst > 0)
+			if (imageCount > 0)
 			{
 				// 解像度が異なるときは表示の調整
 				if (m_cilist.SlScreenChangeUse == 1)
 				{
 					CsCiLib32.GetDisplaySet(out m_F50_xdisp_size, out m_F50_xdisp_bpp, out m_F50_xdisp_freq);
-					Size _szw = new Size(m_cilist.SlScreenChangeWidth, m_cilist.SlScreenChangeHeight);
-					m_F50_xdisp = CsCiLib32.ChangeDisplaySet(_szw, m_cilist.SlScreenChangeBpp, m_cilist.SlScreenChangeFreq);
+					m_F50_xdisp = CsCiLib32.ChangeDisplaySet(new Size(m_cilist.SlScreenChangeWidth, m_cilist.SlScreenChangeHeight), m_cilist.SlScreenChangeBpp, m_cilist.SlScreenChangeFreq);
 					Application.DoEvents(); // これがないと隠しスリープになっちゃって固まる
 				}    
 				// リストを生成
-				CiPlayList _icipl = cipl.GenerateInternalPlayList(0);
-				Talnelin_F50 frm = new Talnelin_F50(m_cilist.SlideParam, _icipl);
+				CiPlayList playList = cipl.GenerateInternalPlayList(0);
+				Talnelin_F50 frm = new Talnelin_F50(m_cilist.SlideParam, playList);
 				frm.F50Closed += new Talnelin_F50.F50ClosedEventHandler(frm_F50Closed);
 				frm.FadeInOutSleep = m_F50_fioSleep;
 				frm.OverwrapSleep = m_F50_ovwSleep;
