@@ -1181,14 +1181,14 @@ namespace Talnelin
 			{
 				// Each step adds 0.05 above 1.0, for example position 20 gives gamma 2.0 and
 				// position 80 gives 5.0.
-				m_slParam.SlideGamma = 1.0 + ((double)pos * (1.0 / 20.0));
+				m_slParam.SlideGamma = 1.0 + (pos * (1.0 / 20.0));
 			}
 			else
 			{
 				// Negative positions map to the reciprocal of the positive curve, so -80 gives
 				// 1/(1+4) = 0.2 and +80 gives 5.0, matching the end labels; the divisor is never
 				// below 1, so it cannot be zero.
-				m_slParam.SlideGamma = 1.0 / (1.0 - ((double)pos * (1.0 / 20.0)));
+				m_slParam.SlideGamma = 1.0 / (1.0 - (pos * (1.0 / 20.0)));
 			}
 
 			lbl_gamma.Text = m_slParam.SlideGamma.ToString("0.00000");

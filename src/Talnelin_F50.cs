@@ -216,7 +216,7 @@ namespace Talnelin
             if (m_slParam.SlideAuto == 1)
             {
                 //ここでホールド時間settings
-                timer_next.Interval = (int) Math.Max(10, m_slParam.SlideHoldmsec);
+                timer_next.Interval = Math.Max(10, m_slParam.SlideHoldmsec);
                 timer_next.Enabled = true;
             }
         }
@@ -408,7 +408,7 @@ namespace Talnelin
         {
             string filename;
             CiTypes citype;
-            System.Drawing.Image bmImage = null;
+            System.Drawing.Bitmap bmImage = null;
             int tried = 0;
             // Entries of unhandled types, and files that fail to read, are skipped by advancing
             // m_index.
@@ -464,18 +464,18 @@ namespace Talnelin
                 // shown as read.
                 if (CsCiLib32.CalcStretchedSize(bmImage.Size, ClientSize, ref sizZoom, ref ptZoom))
                 {
-                    bm = CsCiLib32.f7ImageZoom24((System.Drawing.Bitmap) bmImage, sizZoom);
+                    bm = CsCiLib32.f7ImageZoom24(bmImage, sizZoom);
                     // The zoomed bitmap replaces the source, which is disposed here.
                     bmImage.Dispose();
                 }
                 else
                 {
-                    bm = (System.Drawing.Bitmap) bmImage;
+                    bm = bmImage;
                 }
             }
             else
             {
-                bm = (System.Drawing.Bitmap) bmImage;
+                bm = bmImage;
             }
             if (m_slParam.SlideEffect == 0)
             {

@@ -39,8 +39,8 @@ namespace Zalmevio
 
 		public const int PanelWidth = 156;
 		public const int PanelHeight = 140;
-		private const int ThumbWidth = 128;
-		private const int ThumbHeight = 96;
+		private const int ThumbWidth = CiItem.ThumbWidth;
+		private const int ThumbHeight = CiItem.ThumbHeight;
 		private const string DragFormat = "Zalmevio.CiItemDrag";
 
 		private int    m_x;
